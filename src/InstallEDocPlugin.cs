@@ -132,9 +132,9 @@ namespace AddOverlayPlugin
 
                 if ( MyUtils.ePort != null )
                 {
-                    bool newChainCreated = false;
                     for ( int i = 0; i < MyUtils.printerNames.Count; i++ )
                     {
+                        bool newChainCreated = false;
                         ChainsManager chains = MyUtils.ePort.GetChainsManager(MyUtils.printerNames[i]);
                         if ( chains != null )
                         {
