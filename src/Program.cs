@@ -55,6 +55,17 @@ namespace AddOverlayPlugin
                 fConfig.ShowDialog();
                 return;
             }
+
+            // The printer lets the user choose the profile: Cancel leaves the PDF as it is.
+            if ( MyUtils.xmlFiles.bAllowSelectProfile )
+            {
+                FConfig fSelect = new FConfig();
+                fSelect.isConfig = false;
+                if ( fSelect.ShowDialog() != DialogResult.OK ) return;
+            }
+
+            if ( MyUtils.xmlFiles.currentProfile != null )
+                PdfOverlay.Apply(pdfPath, MyUtils.xmlFiles.currentProfile);
         }
     }
 }
