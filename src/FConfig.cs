@@ -256,6 +256,9 @@ namespace AddOverlayPlugin
 
         private void cbProfiles_SelectedIndexChanged(object sender, EventArgs e)
         {
+            // Mono raises this with no selection when Rename or Delete removes the selected item.
+            if (cbProfiles.SelectedItem == null) return;
+
             // Prompts about unsaved edits only on user-driven selection changes, not during
             // FConfig_Load or right after New.
             if (!fromLoad) SaveDirty();

@@ -63,12 +63,14 @@ namespace AddOverlayPlugin.Tests
     {
         /// <summary>
         /// Runs start; each step in turn acts on the newest visible form once it is another form
-        /// than the previous step's. Every step must have run when start returns.
+        /// than the previous step's and than those of the steps still running (waiting on a modal
+        /// dialog that a later step answers). Every step must have run when start returns.
         /// </summary>
         public static void Run(Action start, params Action<Form>[] steps)
         {
             int next = 0;
             Form last = null;
+            List<Form> running = new List<Form>();
             ExceptionDispatchInfo failure = null;
             List<Timer> timers = new List<Timer>();
 
@@ -86,12 +88,14 @@ namespace AddOverlayPlugin.Tests
                 timer.Tick += delegate
                 {
                     Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
-                    if ( next != index || form == null || form == last ) return;
+                    if ( next != index || form == null || form == last || running.Contains(form) ) return;
                     timer.Stop();
                     next++;
                     last = form;
+                    running.Add(form);
                     try { steps[index](form); }
                     catch ( Exception e ) { fail(e); }
+                    running.Remove(form);
                 };
                 timers.Add(timer);
             }
