@@ -178,5 +178,97 @@ namespace AddOverlayPlugin.Tests
             Assert.Equal("/second.pdf", Load("Second").useOverlay);
             Assert.Equal("Default", Reg("CurrentProfile"));
         }
+
+        [Fact]
+        public void TheDefaultProfileCanBeNeitherRenamedNorDeleted()
+        {
+            Profile("Letter", "", true);
+
+            Gui.Run(() => box.Start(), f =>
+            {
+                Assert.True(Gui.Find<Button>(f, "btDelete").Enabled && Gui.Find<Button>(f, "btRename").Enabled);
+                Gui.Find<ComboBox>(f, "cbProfiles").SelectedIndex = 0;
+                Assert.False(Gui.Find<Button>(f, "btDelete").Enabled || Gui.Find<Button>(f, "btRename").Enabled);
+                Gui.Click(f, "btDelete");
+                Gui.Click(f, "buttonCancel");
+            });
+
+            Assert.True(File.Exists(new XMLProfile { Name = "Default" }.GetXmlPath(false)));
+        }
+
+        [Fact]
+        public void SaveProfileRefusesEmptyInvalidAndExistingNames()
+        {
+            Action<Form> refused = b => Gui.Answer(b, "OK");
+            Gui.Run(() => box.Start(),
+                f => Gui.Click(f, "btNew"),
+                Named(" "), refused,
+                Named("a:b"), refused,
+                Named("DEFAULT"), refused,
+                s => Gui.Click(s, "btCancel"),
+                f => Gui.Click(f, "buttonCancel"));
+
+            Assert.Equal(new[] { "Default.xml" }, Directory.GetFiles(XMLProfile.profilesFolder).Select(Path.GetFileName));
+        }
+
+        [Fact]
+        public void BrowseFillsThePathAndRemembersTheFolder()
+        {
+            string pdf = box.Path_("over.pdf");
+            File.WriteAllText(pdf, "%PDF-1.4");
+
+            Gui.Run(() => box.Start(),
+                f => Gui.Click(f, "tbOpenOverlay"),
+                d =>
+                {
+                    Gui.AllControls(d).Last(c => c.GetType() == typeof(ComboBox)).Text = pdf;
+                    Gui.Answer(d, "Open");
+                },
+                f =>
+                {
+                    Assert.Equal(pdf, Gui.Find<TextBox>(f, "tbUseOverlay").Text);
+                    Gui.Click(f, "buttonCancel");
+                });
+
+            Assert.Equal(box.Dir, Reg("LastFolderOverlay"));
+        }
+
+        [Fact]
+        public void ActivateSaysWhenLicManIsMissingAndStartsItWhenItIsThere()
+        {
+            string licMan = box.Path_("pf", "GalviVel", "LicMan.exe");
+            string started = box.Path_("started");
+
+            Gui.Run(() => box.Start(),
+                f => Gui.Click(f, "btActivate"),
+                Says(Resources.LicManMissing, "OK"),
+                f =>
+                {
+                    Directory.CreateDirectory(Path.GetDirectoryName(licMan));
+                    File.WriteAllText(licMan, "#!/bin/sh\ntouch '" + started + "'\n");
+                    System.Diagnostics.Process.Start("chmod", "+x '" + licMan + "'").WaitForExit();
+                    Gui.Click(f, "btActivate");
+                    for ( int i = 0; i < 50 && !File.Exists(started); i++ ) Thread.Sleep(100);
+                    Gui.Click(f, "buttonCancel");
+                });
+
+            Assert.True(File.Exists(started));
+        }
+
+        [Fact]
+        public void TheWindowOpensWhereItWasClosed()
+        {
+            Gui.Run(() => box.Start(), f =>
+            {
+                f.Location = new Point(123, 77);
+                Gui.Click(f, "buttonCancel");
+            });
+
+            Gui.Run(() => box.Start(), f =>
+            {
+                Assert.Equal(new Point(123, 77), f.Location);
+                Gui.Click(f, "buttonCancel");
+            });
+        }
     }
 }

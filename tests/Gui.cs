@@ -23,6 +23,7 @@ namespace AddOverlayPlugin.Tests
 
         public Sandbox()
         {
+            Directory.CreateDirectory(Dir);
             MyUtils.argPrinter = Printer;
             XMLProfile.profilesFolder = Path.Combine(Dir, "profiles");
             Environment.SetEnvironmentVariable("EDOCPORT32_ROOT", Path.Combine(Dir, "ports"));
