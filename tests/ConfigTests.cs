@@ -214,7 +214,7 @@ namespace AddOverlayPlugin.Tests
         [Fact]
         public void BrowseFillsThePathAndRemembersTheFolder()
         {
-            string pdf = box.Path_("over.pdf");
+            string pdf = box.InDir("over.pdf");
             File.WriteAllText(pdf, "%PDF-1.4");
 
             Gui.Run(() => box.Start(),
@@ -236,8 +236,8 @@ namespace AddOverlayPlugin.Tests
         [Fact]
         public void ActivateSaysWhenLicManIsMissingAndStartsItWhenItIsThere()
         {
-            string licMan = box.Path_("pf", "GalviVel", "LicMan.exe");
-            string started = box.Path_("started");
+            string licMan = box.InDir("pf", "GalviVel", "LicMan.exe");
+            string started = box.InDir("started");
 
             Gui.Run(() => box.Start(),
                 f => Gui.Click(f, "btActivate"),

@@ -39,7 +39,7 @@ namespace AddOverlayPlugin.Tests
             Program.Main(args.Concat(new[] { "/printer=" + Printer }).ToArray());
         }
 
-        public string Path_(params string[] parts)
+        public string InDir(params string[] parts)
         {
             return Path.Combine(new[] { Dir }.Concat(parts).ToArray());
         }

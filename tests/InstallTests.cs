@@ -18,14 +18,14 @@ namespace AddOverlayPlugin.Tests
         /// </summary>
         void Printer(string name, string current, params string[] chains)
         {
-            Directory.CreateDirectory(box.Path_("ports", name));
-            File.WriteAllLines(box.Path_("ports", name, "chains.txt"), chains);
-            File.WriteAllText(box.Path_("ports", name, "currentChain.txt"), current);
+            Directory.CreateDirectory(box.InDir("ports", name));
+            File.WriteAllLines(box.InDir("ports", name, "chains.txt"), chains);
+            File.WriteAllText(box.InDir("ports", name, "currentChain.txt"), current);
         }
 
         string Read(string printer, string file)
         {
-            string path = box.Path_("ports", printer, file);
+            string path = box.InDir("ports", printer, file);
             return File.Exists(path) ? File.ReadAllText(path).Trim().Replace("\r", "") : "";
         }
 

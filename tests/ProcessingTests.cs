@@ -40,7 +40,7 @@ namespace AddOverlayPlugin.Tests
                 page.Height = XUnit.FromPoint(300);
                 using ( XGraphics gfx = XGraphics.FromPdfPage(page) ) gfx.DrawRectangle(XBrushes.Gray, 10, 10, 20, 20);
             }
-            string path = box.Path_(name);
+            string path = box.InDir(name);
             document.Save(path);
             return path;
         }
@@ -52,7 +52,7 @@ namespace AddOverlayPlugin.Tests
         string Drawn()
         {
             List<string> pages = new List<string>();
-            foreach ( PdfPage page in PdfReader.Open(pdf, PdfDocumentOpenMode.ReadOnly).Pages )
+            foreach ( PdfPage page in PdfReader.Open(pdf, PdfDocumentOpenMode.Import).Pages )
             {
                 PdfDictionary forms = page.Resources.Elements.GetDictionary("/XObject");
                 List<string> widths = new List<string>();
@@ -126,7 +126,7 @@ namespace AddOverlayPlugin.Tests
         [Fact]
         public void AMissingOverlayLeavesThePdfAsItWas()
         {
-            Current(new XMLProfile { Name = "Stamp", useOverlay = box.Path_("missing.pdf"), useUnderlay = under }, false);
+            Current(new XMLProfile { Name = "Stamp", useOverlay = box.InDir("missing.pdf"), useUnderlay = under }, false);
             byte[] before = File.ReadAllBytes(pdf);
 
             Gui.Run(() => box.Start(pdf));
