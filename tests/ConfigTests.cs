@@ -47,15 +47,6 @@ namespace AddOverlayPlugin.Tests
             Gui.Find<TextBox>(f, name).Text = text;
         }
 
-        static Action<Form> Says(string message, string button)
-        {
-            return b =>
-            {
-                Assert.Equal(message, Gui.MessageText(b));
-                Gui.Answer(b, button);
-            };
-        }
-
         [Fact]
         public void SettingsDialogIsLaidOutAndShowsTheCurrentProfile()
         {
@@ -121,7 +112,7 @@ namespace AddOverlayPlugin.Tests
                     Type(f, "tbUseOverlay", "/edited.pdf");
                     Gui.Find<ComboBox>(f, "cbProfiles").SelectedIndex = 1;
                 },
-                Says(Resources.SaveProfile, "Yes"),
+                Gui.Says(Resources.SaveProfile, "Yes"),
                 f =>
                 {
                     Assert.Equal("/letter.pdf", Gui.Find<TextBox>(f, "tbUseOverlay").Text);
@@ -152,7 +143,7 @@ namespace AddOverlayPlugin.Tests
                     Type(f, "tbUseOverlay", "/second.pdf");
                     Gui.Click(f, "btCopy");
                 },
-                Says(Resources.SaveProfile, "Yes"),
+                Gui.Says(Resources.SaveProfile, "Yes"),
                 Named("Third"),
                 f =>
                 {
@@ -165,7 +156,7 @@ namespace AddOverlayPlugin.Tests
                     Assert.Equal(new[] { "Default", "Second", "Fourth" }, Listed(f));
                     Gui.Click(f, "btDelete");
                 },
-                Says(Resources.DeleProfile + "\"Fourth\"", "Yes"),
+                Gui.Says(Resources.DeleProfile + "\"Fourth\"", "Yes"),
                 f =>
                 {
                     Assert.Equal(new[] { "Default", "Second" }, Listed(f));
@@ -241,7 +232,7 @@ namespace AddOverlayPlugin.Tests
 
             Gui.Run(() => box.Start(),
                 f => Gui.Click(f, "btActivate"),
-                Says(Resources.LicManMissing, "OK"),
+                Gui.Says(Resources.LicManMissing, "OK"),
                 f =>
                 {
                     Directory.CreateDirectory(Path.GetDirectoryName(licMan));

@@ -133,6 +133,18 @@ namespace AddOverlayPlugin.Tests
         }
 
         /// <summary>
+        /// A step that checks a message box's message and clicks one of its buttons.
+        /// </summary>
+        public static Action<Form> Says(string message, string button)
+        {
+            return box =>
+            {
+                Assert.Equal(message, MessageText(box));
+                Answer(box, button);
+            };
+        }
+
+        /// <summary>
         /// The message of a Mono message box.
         /// </summary>
         public static string MessageText(Form box)

@@ -34,15 +34,6 @@ namespace AddOverlayPlugin.Tests
             return Read(printer, "Plugins/" + Resources.PluginName + ".ini");
         }
 
-        static Action<Form> Says(string message)
-        {
-            return f =>
-            {
-                Assert.Equal(message, Gui.MessageText(f));
-                Gui.Answer(f, "OK");
-            };
-        }
-
         [Fact]
         public void InstallWritesTheIniOfEveryPrinterAndSilentAddsNothing()
         {
@@ -90,7 +81,7 @@ namespace AddOverlayPlugin.Tests
         {
             Printer("P1", "");
             Printer("P2", "A", "A\tdesc\t" + Resources.PluginName);
-            Gui.Run(() => box.Start("/install"), Says(Resources.NonSilentPluginMsg));
+            Gui.Run(() => box.Start("/install"), Gui.Says(Resources.NonSilentPluginMsg, "OK"));
 
             Assert.Equal("", Read("P1", "chains.txt"));
         }
@@ -100,7 +91,7 @@ namespace AddOverlayPlugin.Tests
         {
             Printer("P1", "");
             Printer("P2", "A", "A\tdesc\t" + Resources.PluginName);
-            Gui.Run(() => box.Start("/install", "/force"), Says(Resources.NewChainWithPlugin));
+            Gui.Run(() => box.Start("/install", "/force"), Gui.Says(Resources.NewChainWithPlugin, "OK"));
 
             string name = Resources.PluginName;
             Assert.Equal(name + "\t" + name + "\t" + name, Read("P1", "chains.txt"));
