@@ -315,6 +315,7 @@ namespace AddOverlayPlugin
                 cbProfiles.SelectedIndex = cbProfiles.Items.Add(pro);
                 fromLoad = false;
             }
+            fSave.Dispose();
         }
 
         private void btCopy_Click(object sender, EventArgs e)
@@ -346,6 +347,7 @@ namespace AddOverlayPlugin
                 MyUtils.xmlFiles.SaveReg();
                 cbProfiles.SelectedIndex = cbProfiles.Items.Add(pro);
             }
+            fSave.Dispose();
         }
 
         private void btRename_Click(object sender, EventArgs e)
@@ -370,6 +372,7 @@ namespace AddOverlayPlugin
                 int idx = cbProfiles.Items.Add(MyUtils.xmlFiles.currentProfile);
                 cbProfiles.SelectedIndex = idx;
             }
+            fSave.Dispose();
         }
 
         private void btDelete_Click(object sender, EventArgs e)
@@ -405,8 +408,11 @@ namespace AddOverlayPlugin
                 if (cbProfiles.Items.Count > 0)
                 {
                     // Selecting index 0 makes that profile current through SelectedIndexChanged
-                    // before SaveReg stores it.
+                    // before SaveReg stores it. fromLoad keeps SaveDirty from writing the deleted
+                    // profile's file again.
+                    fromLoad = true;
                     cbProfiles.SelectedIndex = 0;
+                    fromLoad = false;
                     MyUtils.xmlFiles.SaveReg();
                 }
             }
@@ -416,8 +422,16 @@ namespace AddOverlayPlugin
         {
             // Values are copied from the controls into the profile before it is written to XML.
             GetConfigValues();
-            SetLastDirectory("Underlay", tbUseUnderlay.Text);
-            SetLastDirectory("Overlay", tbUseOverlay.Text);
+            // The folders of the paths that are set are remembered, as the browse buttons do. An
+            // empty path leaves its remembered folder as it is.
+            try
+            {
+                if (tbUseUnderlay.Text.Trim() != "")
+                    SetLastDirectory("Underlay", Path.GetDirectoryName(tbUseUnderlay.Text));
+                if (tbUseOverlay.Text.Trim() != "")
+                    SetLastDirectory("Overlay", Path.GetDirectoryName(tbUseOverlay.Text));
+            }
+            catch { }
             MyUtils.xmlFiles.currentProfile.SaveXML();
             MyUtils.xmlFiles.bAllowSelectProfile = cbSelectProfile.Checked;
             MyUtils.xmlFiles.SaveReg();
@@ -518,15 +532,15 @@ namespace AddOverlayPlugin
             dlg.CheckFileExists = true;
             dlg.CheckPathExists = true;
             dlg.Multiselect = false;
-            // A starting folder is chosen only when no folder is remembered. It is taken from the
+            // The remembered folder is the starting folder. With none, it is taken from the
             // current path, or else from a fixed folder under common application data.
             if (lastDir == "")
             {
                 if (tbUseOverlay.Text.Trim() != "")
                 {
-                    string dgName = Path.GetDirectoryName(tbUseOverlay.Text);
                     try
                     {
+                        string dgName = Path.GetDirectoryName(tbUseOverlay.Text);
                         // The folder is created so the dialog can open it. Any failure leaves
                         // InitialDirectory unset.
                         Directory.CreateDirectory(dgName);
@@ -546,6 +560,7 @@ namespace AddOverlayPlugin
                     catch { }
                 }
             }
+            else dlg.InitialDirectory = lastDir;
             // RestoreDirectory puts the process's working directory back after the dialog closes.
             dlg.RestoreDirectory = true;
             dlg.Title = AddOverlayPlugin.Properties.Resources.pluginTitle;
@@ -572,9 +587,9 @@ namespace AddOverlayPlugin
             {
                 if (tbUseUnderlay.Text.Trim() != "")
                 {
-                    string dgName = Path.GetDirectoryName(tbUseUnderlay.Text);
                     try
                     {
+                        string dgName = Path.GetDirectoryName(tbUseUnderlay.Text);
                         Directory.CreateDirectory(dgName);
                         dlg.InitialDirectory = dgName;
                     }
@@ -592,6 +607,7 @@ namespace AddOverlayPlugin
                     catch { }
                 }
             }
+            else dlg.InitialDirectory = lastDir;
             dlg.RestoreDirectory = true;
             dlg.Title = AddOverlayPlugin.Properties.Resources.pluginTitle;
             dlg.Filter = "PDF files (*.pdf)|*.pdf";
