@@ -357,7 +357,6 @@ namespace AddOverlayPlugin
             fSave.action = profileAction.renameProfile;
             fSave.Text = AddOverlayPlugin.Properties.Resources.TitleProfileRename;
             fSave.ProfileName = MyUtils.xmlFiles.currentProfile.Name;
-            string profileOldName = cbProfiles.SelectedItem.ToString();
             // The path is captured before Name changes, so it still points at the old file.
             // GetXmlPath(false) after the rename gives the destination.
             string actualPath = MyUtils.xmlFiles.currentProfile.GetXmlPath(true);
@@ -381,7 +380,6 @@ namespace AddOverlayPlugin
             // This repeats the default-profile guard, so deletion is refused even if the button is
             // enabled.
             if (MyUtils.xmlFiles.currentProfile.Name.ToLower() == MyUtils.defaultProfileName.ToLower()) return;
-            string profileOldName = cbProfiles.SelectedItem.ToString();
             string actualPath = MyUtils.xmlFiles.currentProfile.GetXmlPath(true);
             if (MessageBox.Show(AddOverlayPlugin.Properties.Resources.DeleProfile + "\"" +
                 MyUtils.xmlFiles.currentProfile.Name + "\"",
