@@ -178,10 +178,10 @@ namespace AddOverlayPlugin
             TopMost = true;
             // A one-shot timer clears TopMost after about a third of a second. This brings the
             // dialog to the front when it opens without keeping it above other windows afterwards.
-            System.Windows.Forms.Timer tiT = new System.Windows.Forms.Timer();
-            tiT.Interval = 333;
-            tiT.Tick += new EventHandler(topTimer_Tick);
-            tiT.Start();
+            System.Windows.Forms.Timer topTimer = new System.Windows.Forms.Timer();
+            topTimer.Interval = 333;
+            topTimer.Tick += new EventHandler(topTimer_Tick);
+            topTimer.Start();
 
             fromLoad = false;
         }
@@ -191,9 +191,9 @@ namespace AddOverlayPlugin
         /// </summary>
         void topTimer_Tick(object sender, EventArgs e)
         {
-            System.Windows.Forms.Timer tiT = (System.Windows.Forms.Timer)sender;
-            tiT.Stop();
-            tiT.Dispose();
+            System.Windows.Forms.Timer topTimer = (System.Windows.Forms.Timer)sender;
+            topTimer.Stop();
+            topTimer.Dispose();
             TopMost = false;
         }
 
